@@ -912,8 +912,8 @@ public class Game : MonoBehaviour
                     // SetMapCount: gold, traps and the nest.
                     if (GameMap[(int)clickPoint.y, (int)clickPoint.x].GetCount() == -3) //移动到了金币的位置
                     {
-                        // Picking up gold removes it for good in this class, because CreateGold is
-                        // never called from here.
+                        // Picking up gold removes it for good: CreateGold runs only once, as the
+                        // level is built.
                         Destroy(this._Gold.gameObject, 0); //移除掉金币
                         this._Gold = null;
                         GameData.AddGold(1);
@@ -1137,6 +1137,7 @@ public class Game : MonoBehaviour
         {
             _SmallChickenList.Add(CreateSmallChicken());
         }
+        CreateGold();
         // Recomputes every cell from the object lists. This replaces the temporary codes from
         // creation, such as the nest's -100 and the chicks' 1, with their real codes (-5 and -1).
         SetMapCount(); //设置每个点的数据
