@@ -455,7 +455,8 @@ public class Game : MonoBehaviour
             }
             else if (GameData.gold > 0)
             {
-                addHinderCount+=2;
+                // Two stones for the coin: one is held by the open mode, one stays in stock.
+                addHinderCount++;
                 addHinder = true;
                 GameData.gold--;
                 this.gameScreen.MinusGold();
