@@ -2385,6 +2385,7 @@ public class Game : MonoBehaviour
         if (GameData.gold >= GameData.FastPrice)
         {
             GameData.MinusGold(GameData.FastPrice);
+            this.gameScreen.MinusGold();
             GameData.FastCount++;
         }
         else
