@@ -23,6 +23,7 @@ public class EffectAnimation : MonoBehaviour
             Texture2D NA = Resources.Load(str) as Texture2D;
             delSprite[i - 1] = Sprite.Create(NA, new Rect(0, 0, NA.width, NA.height), new Vector2(0.5f, 0.5f));
         }
+        m_sprite.sprite = delSprite[0];
     }
 
     // Update is called once per frame
@@ -31,8 +32,8 @@ public class EffectAnimation : MonoBehaviour
         delTime -= Time.deltaTime;
         if (delTime <= 0)
         {
-            // The first frame is never assigned here because m_frame starts at 0 and is
-            // incremented before use, so only frames 2..15 are shown.
+            // Start shows the first frame, so each step moves on to the next one; after the last,
+            // the sparkle is removed.
             m_frame++;
             if (m_frame >= max)
             {
