@@ -138,7 +138,7 @@ public static class GameScene
         return Camera.WorldToScreenPoint(Tile(x, y).position);
     }
 
-    static Transform Tile(int x, int y)
+    public static Transform Tile(int x, int y)
     {
         return Enumerable.Range(0, Map.transform.childCount).Select(Map.transform.GetChild).First(t => t.name == y + "," + x);
     }
