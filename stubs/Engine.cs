@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
-        internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
         static readonly List<(MonoBehaviour behaviour, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
@@ -95,7 +94,6 @@ namespace UnityEngine
                     component.destroyed = true;
                     components.Remove(component);
                 }
-                objects.Remove(go);
             }
             else if (obj is Component component)
             {
@@ -108,7 +106,7 @@ namespace UnityEngine
 
         internal static void LoadLevel(string name)
         {
-            foreach (GameObject go in objects.ToList())
+            foreach (GameObject go in components.Select(c => c.gameObject).Distinct().ToList())
             {
                 DestroyNow(go);
             }

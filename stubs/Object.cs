@@ -53,7 +53,6 @@ namespace UnityEngine
         {
             this.name = name;
             transform = AddComponent<Transform>();
-            Engine.objects.Add(this);
         }
 
         public void SetActive(bool value) => activeSelf = value;
