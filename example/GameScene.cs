@@ -143,6 +143,12 @@ public static class GameScene
         return Enumerable.Range(0, Map.transform.childCount).Select(Map.transform.GetChild).First(t => t.name == y + "," + x);
     }
 
+    /// <summary>Whether the tile at column x, row y is highlighted as a move for the hen.</summary>
+    public static bool Lit(int x, int y)
+    {
+        return Tile(x, y).GetComponent<SpriteRenderer>().color.r < 1;
+    }
+
     /// <summary>What a number display shows, read from the digit objects under it.</summary>
     public static string Shown(string name)
     {
@@ -166,7 +172,7 @@ public static class GameScene
                 string cell = string.Concat(pieces.Where(p => p.GetX() == x && p.GetY() == y).Select(Symbol).Take(2));
                 if (cell == "")
                 {
-                    cell = Tile(x, y).GetComponent<SpriteRenderer>().color.r < 1 ? "*" : ".";
+                    cell = Lit(x, y) ? "*" : ".";
                 }
                 text.Append(cell.PadRight(2));
             }

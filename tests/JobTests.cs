@@ -31,7 +31,7 @@ public class JobTests
         Assert.Equal(8, All<Hinder>().Length);
         Assert.Equal(10, All<SmallChicken>().Count(c => !c.IsFollow));
         Assert.Single(All<Gold>());
-        var lit = Enumerable.Range(0, 81).Where(i => Lit(i % 9, i / 9)).Select(i => i % 9 + "," + i / 9);
+        var lit = Enumerable.Range(0, 81).Where(i => GameScene.Lit(i % 9, i / 9)).Select(i => i % 9 + "," + i / 9);
         Assert.Equal(new[] { "8,7", "7,8" }, lit);
         Assert.Equal("X8 X1 G2 G3 G2 1 0/5 0", string.Join(" ", new[] { "stone", "clear", "trap", "lightning", "fast", "level", "chicks", "gold" }.Select(GameScene.Shown)));
 
@@ -50,7 +50,7 @@ public class JobTests
         Assert.Equal("8,8", Cell(Hen));
         Do("tap 8 7");
         Assert.Equal("8,7", Cell(Hen));
-        Assert.True(Lit(8, 6) && Lit(7, 6) && !Lit(8, 7));
+        Assert.True(GameScene.Lit(8, 6) && GameScene.Lit(7, 6) && !GameScene.Lit(8, 7));
         Do("stone");
         Do("tap 8 6");
         Do("tap 8 6");

@@ -62,11 +62,6 @@ static class Play
 
     public static Chicken Hen => All<Chicken>().Single();
 
-    public static bool Lit(int x, int y)
-    {
-        return GameScene.Tile(x, y).GetComponent<SpriteRenderer>().color.r < 1;
-    }
-
     /// <summary>Sets a piece down on another cell, with the cell codes that Game keeps.</summary>
     public static void Put(BaseObject piece, int x, int y, int code)
     {
