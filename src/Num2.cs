@@ -20,6 +20,8 @@ public class Num2 : MonoBehaviour
     public GameObject m_Num7;
     public GameObject m_Num8;
     public GameObject m_Num9;
+    public GameObject m_NumX;
+    public GameObject m_NumG;
 
     public float m_NumWidth;
 
@@ -44,9 +46,11 @@ public class Num2 : MonoBehaviour
         Nums[7] = m_Num7;
         Nums[8] = m_Num8;
         Nums[9] = m_Num9;
+        Nums[10] = m_NumX;
+        Nums[11] = m_NumG;
     }
 
-     GameObject[] Nums=new GameObject[10];
+     GameObject[] Nums=new GameObject[12];
     public void SetText(string str)
     {
         // Moves back to the origin first, because the previous call shifted this object and the
@@ -55,17 +59,16 @@ public class Num2 : MonoBehaviour
         transform.position = vec4;
         for (int i = 0; i < NumList.Count; i++)
         {
-            // The destroyed objects stay in NumList, so the list grows with every call.
             Destroy((GameObject)NumList[i]);
         }
+        NumList.Clear();
 
         for (int i = 0; i < str.Length; i++)
         {
             GameObject g;
             if (str[i].ToString() == "X")
             {
-                // X maps to slot 10, but Nums holds only ten entries, so this index is out of
-                // range.
+                // X maps to slot 10, G to slot 11.
                 g = GetNumText("10");
             }
             else if (str[i].ToString() == "G")
@@ -98,6 +101,7 @@ public class Num2 : MonoBehaviour
         {
             Destroy((GameObject)NumList[i]);
         }
+        NumList.Clear();
 
         for (int i = 0; i < str.Length; i++)
         {

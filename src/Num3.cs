@@ -60,6 +60,7 @@ public class Num3 : MonoBehaviour
         {
             Destroy((GameObject)NumList[i]);
         }
+        NumList.Clear();
 
         for (int i = 0; i < str.Length; i++)
         {
@@ -94,6 +95,7 @@ public class Num3 : MonoBehaviour
         {
             Destroy((GameObject)NumList[i]);
         }
+        NumList.Clear();
 
         for (int i = 0; i < str.Length; i++)
         {

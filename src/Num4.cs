@@ -40,6 +40,11 @@ public class Num4 : MonoBehaviour
 
     void Start()
     {
+        // SetText may have run Start already; the engine's own call then keeps that list and origin.
+        if (NumList != null)
+        {
+            return;
+        }
         NumList = new ArrayList();
 
         oldX = transform.position.x;
@@ -75,8 +80,7 @@ public class Num4 : MonoBehaviour
     GameObject[] Nums = new GameObject[22];
     public void SetText(string str)
     {
-        // Lets SetText run before Start, which sets up the list and the origin x. The later Start
-        // call then runs again and captures the current x.
+        // Lets SetText run before Start, which sets up the list and the origin x.
         if (NumList == null)
         {
             Start();
@@ -87,6 +91,7 @@ public class Num4 : MonoBehaviour
         {
             Destroy((GameObject)NumList[i]);
         }
+        NumList.Clear();
         int o = 0;
         // p is never changed here, so every character keeps the row's y.
         float p = 0;

@@ -79,7 +79,7 @@ public class RuleTests
     }
 
     /// <summary>The prefab each character took and where it stands, for a display of width 1 at x = 0.</summary>
-    static string Lay<T>(string text, System.Action<T, string> set) where T : MonoBehaviour
+    static string Lay<T>(string text, System.Action<T, string> set, string before = null) where T : MonoBehaviour
     {
         T number = new GameObject("number").AddComponent<T>();
         foreach (FieldInfo field in typeof(T).GetFields().Where(f => f.FieldType == typeof(GameObject)))
@@ -89,8 +89,13 @@ public class RuleTests
             field.SetValue(number, prefab);
         }
         typeof(T).GetField("m_NumWidth").SetValue(number, 1f);
+        if (before != null)
+        {
+            set(number, before);
+        }
         Engine.Frame(0.02f);
         set(number, text);
+        Engine.Frame(0.02f);
         Transform t = number.transform;
         return string.Join(" ", Enumerable.Range(0, t.childCount).Select(t.GetChild).Select(c => c.name.Replace("(Clone)", "") + "@" + c.position.x.ToString(CultureInfo.InvariantCulture)));
     }
@@ -101,8 +106,9 @@ public class RuleTests
         Assert.Equal("X@-1.5 3@-0.5", Lay<Num>("X3", (n, s) => n.SetText(s)));
         Assert.Equal("G@-1.5 2@-0.5", Lay<Num>("G2", (n, s) => n.SetText(s)));
         Assert.Equal("1@-0.75 2@0.25", Lay<Num2>("12", (n, s) => n.SetText2(s)));
+        Assert.Equal("X@-1.5 3@-0.5", Lay<Num2>("X3", (n, s) => n.SetText(s)));
         Assert.Equal("0@-1.25 10@-0.25 5@0.75", Lay<Num3>("0/5", (n, s) => n.SetText2(s)));
-        Assert.Equal("7@-2.5 G@-1.5 alt5@-0.5", Lay<Num4>("7/5", (n, s) => n.SetText(s)));
+        Assert.Equal("7@-2.5 G@-1.5 alt5@-0.5", Lay<Num4>("7/5", (n, s) => n.SetText(s), "12/5"));
         Assert.Equal("X@-1.5 2@-0.5", Lay<Num4>("X2", (n, s) => n.SetText(s)));
     }
 }
