@@ -458,7 +458,7 @@ public class Game : MonoBehaviour
                 // Two stones for the coin: one is held by the open mode, one stays in stock.
                 addHinderCount++;
                 addHinder = true;
-                GameData.gold--;
+                GameData.MinusGold(1);
                 this.gameScreen.MinusGold();
             }
             else
@@ -519,7 +519,7 @@ public class Game : MonoBehaviour
             else if (GameData.gold >= GameData.ClearHinderPrice)
             {
                 clearHinder = true;
-                GameData.gold -= GameData.ClearHinderPrice;
+                GameData.MinusGold(GameData.ClearHinderPrice);
                 this.gameScreen.MinusGold();
             }
             else
@@ -574,7 +574,7 @@ public class Game : MonoBehaviour
             else if (GameData.gold >= GameData.ClipPrice)
             {
                 addClip = true;
-                GameData.gold -= GameData.ClipPrice;
+                GameData.MinusGold(GameData.ClipPrice);
                 this.gameScreen.MinusGold();
             }
             else
@@ -2387,6 +2387,7 @@ public class Game : MonoBehaviour
             GameData.MinusGold(GameData.FastPrice);
             this.gameScreen.MinusGold();
             GameData.FastCount++;
+            fastCount = GameData.FastCount;
         }
         else
         {
@@ -2405,15 +2406,15 @@ public class Game : MonoBehaviour
         PlayerPrefs.Save();
     }
     /// <summary>
-    /// Buys one trap for GameData.ClipCount. The local addClipCount keeps its old value until
-    /// SetButtonNums runs again.
+    /// Buys one trap for GameData.ClipCount, and the trap button's own count follows it.
     /// </summary>
     public void OverAddClip()
     {
         if (GameData.gold >= GameData.ClipPrice)
         {
             GameData.ClipCount++;
-            GameData.gold -= GameData.ClipPrice;
+            addClipCount = GameData.ClipCount;
+            GameData.MinusGold(GameData.ClipPrice);
             this.gameScreen.MinusGold();
         }
         else
@@ -2433,8 +2434,8 @@ public class Game : MonoBehaviour
         PlayerPrefs.Save();
     }
     /// <summary>
-    /// Buys one lightning for GameData.LightningCount. The local lightningCount keeps its old value
-    /// until SetButtonNums runs again.
+    /// Buys one lightning for GameData.LightningCount, and the lightning button's own count follows
+    /// it.
     /// </summary>
     public void OverAddLightning()
     {
@@ -2443,6 +2444,7 @@ public class Game : MonoBehaviour
             GameData.MinusGold(GameData.LightningPrice);
             this.gameScreen.MinusGold();
             GameData.LightningCount++;
+            lightningCount = GameData.LightningCount;
         }
         else
         {

@@ -317,10 +317,15 @@ public class JobTests
         Open(1, gold: 7);
         Do("buy fast");
         Assert.Equal("X1 5", GameScene.Shown("fast") + " " + GameScene.Shown("gold"));
-        Do("buy trap");
         Do("buy lightning");
+        Do("buy trap");
         Assert.Equal("X1 X1 X1 0", string.Join(" ", new[] { "fast", "trap", "lightning", "gold" }.Select(GameScene.Shown)));
-        Assert.Equal((1, 1, 1), (PlayerPrefs.GetInt("FastCount"), PlayerPrefs.GetInt("ClipCount"), PlayerPrefs.GetInt("LightningCount")));
+        Assert.Equal((1, 1, 1, 0), (PlayerPrefs.GetInt("FastCount"), PlayerPrefs.GetInt("ClipCount"), PlayerPrefs.GetInt("LightningCount"), PlayerPrefs.GetInt("Gold")));
+        Do("fast");
+        Do("trap");
+        Do("lightning");
+        Assert.Equal("G2 G2 G3 0", string.Join(" ", new[] { "fast", "trap", "lightning", "gold" }.Select(GameScene.Shown)));
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("FastCount"), PlayerPrefs.GetInt("LightningCount")));
         Assert.False(Up(Screen.m_BuyScreen));
         Do("buy fast");
         Assert.True(Up(Screen.m_BuyScreen));
