@@ -668,8 +668,8 @@ public class Game : MonoBehaviour
     }
 
     /// <summary>
-    /// Arms the double-move item. IsFast widens the hen's legal targets to cells coded below 2,
-    /// which also admits following chicks coded 2. It does not change how many steps the hen takes
+    /// Arms the double-move item for the hen's next move. IsFast widens her legal targets to cells
+    /// coded below 2, so she may step onto a stone. It does not change how many steps the hen takes
     /// per turn.
     /// </summary>
     public void ClickFast()
@@ -705,8 +705,7 @@ public class Game : MonoBehaviour
         GameData.FastCount = fastCount;
         PlayerPrefs.SetInt("FastCount", GameData.FastCount);
         PlayerPrefs.Save();
-        // The fast indicator is only switched on here. Turning it off is left to whatever clears
-        // IsFast.
+        // The fast indicator is switched on here and off by the move that spends the item.
         if (this.IsFast)
         {
             m_ImgBuffFast.enabled = true;
@@ -898,8 +897,8 @@ public class Game : MonoBehaviour
                 }
                 else
                 {
-                    // A plain move onto an empty cell, gold, a trap, the nest, or a following
-                    // chick (when fast).
+                    // A plain move onto an empty cell, gold, a trap, the nest, or a stone (when
+                    // fast).
                     _Chicken.Move(); //该控鸡走了，主要是要扣掉能走的步数.
                     _Chicken.SetOrientation((int)clickPoint.x, (int)clickPoint.y);
                     this.ObjectMove(_Chicken, clickPoint.x, clickPoint.y, ChickenMoveTime, _Chicken.GetCount()); //移动鸡到点击的地方
@@ -907,6 +906,13 @@ public class Game : MonoBehaviour
                     m_ImgRound2.enabled = false;
                     m_ImgRound1.enabled = true;
                     IsChickenMove = false;
+                    // An armed fast item is spent by this move.
+                    if (IsFast)
+                    {
+                        IsFast = false;
+                        m_ImgBuffFast.enabled = false;
+                        this.gameScreen.OverFast();
+                    }
                     // The target code is read after ObjectMove has already run SetMapCount with
                     // the hen's new position. For ordinary cells it now reads 10, the hen's code,
                     // so the later checks still rely on objects whose codes outrank the hen in

@@ -274,6 +274,11 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("FastCount", -1));
         Do("tap 8 7");
         Assert.Equal("8,7", Cell(Hen));
+        Assert.False(GameScene.Game.m_ImgBuffFast.enabled || Up(Screen.m_FastSelect));
+        Do("stone");
+        Do("tap 8 6");
+        Do("tap 8 6");
+        Assert.Equal("8,7", Cell(Hen));
         Assert.Equal("G2", GameScene.Shown("fast"));
         Do("fast");
         Assert.True(Up(Screen.m_BuyScreen));
