@@ -84,7 +84,7 @@ public static class GameScene
         Music.m_Music = music.AddComponent<AudioSource>();
 
         GameObject sparkle = new GameObject("Sparkle");
-        sparkle.transform.position = new Vector3(2.73f, 1.92f, -2);
+        sparkle.transform.position = new Vector3(3.28f, 2.34f, -2);
         sparkle.AddComponent<SpriteRenderer>();
         Sparkle = sparkle.AddComponent<EffectAnimation>();
     }

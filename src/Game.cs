@@ -314,10 +314,9 @@ public class Game : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        // Camera.pixelHeight and pixelWidth are ints, so the division truncates before the cast to
-        // float. The result is always a whole number, such as "1.0" or "2.0", and never "1.5".
-        // With this check as written, the else branch runs on every screen.
-        if (((float)(Camera.main.pixelHeight / Camera.main.pixelWidth)).ToString("0.0") == "1.5")
+        // Camera.pixelHeight and pixelWidth are ints, so the height is cast to float before the
+        // division; a 2:3 screen such as 640x960 gives "1.5".
+        if (((float)Camera.main.pixelHeight / Camera.main.pixelWidth).ToString("0.0") == "1.5")
         {
             // On the scaled branch, every grid measure is multiplied by MyScale before any tile
             // exists. CreateGame, ObjectMove and GetClickPoint all read these same fields, so
@@ -1223,11 +1222,11 @@ public class Game : MonoBehaviour
             reduces = 4;
         }
         int mx = UnityEngine.Random.Range(0, maxW - reduces); //这边控制小鸡的位置.
-        // reduces is never reset inside this loop. After one draw of a restricted row, later draws
-        // of a low row also stay in the narrower column range.
+        // Each new draw sets reduces again for its own row.
         while (GetCount(mx, my) != 0) //在该地图点数据为0时代表允许被重置， 控制生成的位置的数量一定是等于count 的值。
         {
             my = UnityEngine.Random.Range(0, maxH); //这边控制小鸡的位置.
+            reduces = 0;
             if (my >= widthMax)
             {
                 reduces = 4;
