@@ -211,9 +211,9 @@ public class Fox : BaseObject {
         int minCount = 500;
         for (int i = 0; i < al.Count; i++) {
             tmpV2 = (Vector2)al[i];
-            // A neighbour is skipped when its count is 1, 10, 3 or -5; on equal distances the
-            // later neighbour wins because the test uses >=.
-            if (minCount >= GamePath[(int)tmpV2.x, (int)tmpV2.y] && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != 1 && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != 10 && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != 3 && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != -5) {
+            // A neighbour is skipped when it holds a stone, the hen, a hunter or the nest; on equal
+            // distances the later neighbour wins because the test uses >=.
+            if (minCount >= GamePath[(int)tmpV2.x, (int)tmpV2.y] && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != (int)CircleEnum.X && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != (int)CircleEnum.P && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != (int)CircleEnum.N && GameMap[(int)tmpV2.y, (int)tmpV2.x].GetCount() != (int)CircleEnum.O) {
                 minCount = GamePath[(int)tmpV2.x, (int)tmpV2.y];
                 vector2 = tmpV2;
             }
@@ -221,9 +221,9 @@ public class Fox : BaseObject {
         // (-1, -1) means no open neighbour, so nothing is marked and the caller receives the
         // sentinel.
         if (vector2.x >= 0 && vector2.y >= 0) {
-            // The chosen cell is marked with count 3, which also stops it being picked again by
+            // The chosen cell is marked as a hunter's, which also stops it being picked again by
             // the filter above.
-            GameMap[(int)vector2.y, (int)vector2.x].SetCount(3);
+            GameMap[(int)vector2.y, (int)vector2.x].SetCount((int)CircleEnum.N);
         }
         return vector2;
     }

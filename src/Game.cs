@@ -960,7 +960,7 @@ public class Game : MonoBehaviour
                             }
                         }
                     }
-                    else if (GameMap[(int)clickPoint.y, (int)clickPoint.x].GetCount() == -5)
+                    else if (GameMap[(int)clickPoint.y, (int)clickPoint.x].GetCount() == (int)CircleEnum.O)
                     {
                         //chicken 到家了！！！！ 
                         if (_Chicken.SmallChickenList.Count > 0)
@@ -1200,7 +1200,7 @@ public class Game : MonoBehaviour
         _Chicken.SetXY(mx, my);
         // After SetMapCount the hen's 10 is replaced by the nest's -5, because the nest is checked
         // later in that method.
-        GameMap[my, mx].SetCount(10); //10 是大鸡啊  数字与数字大小代表是什么生物，大鸡10 鹰3
+        GameMap[my, mx].SetCount((int)CircleEnum.P); //10 是大鸡啊  数字与数字大小代表是什么生物，大鸡10 鹰3
     }
     SmallChicken CreateSmallChicken()
     {
@@ -1251,7 +1251,7 @@ public class Game : MonoBehaviour
         sm.SetCount(-1);
         // A temporary code of 1 keeps later chicks and stones off this cell until SetMapCount
         // assigns the real -1.
-        GameMap[my, mx].SetCount(1); //1是石头，这个小鸡被设置为石头
+        GameMap[my, mx].SetCount((int)CircleEnum.X); //1是石头，这个小鸡被设置为石头
 
           
 
@@ -1283,7 +1283,7 @@ public class Game : MonoBehaviour
         _Fox.SetXY(mx, my);
         // Both eagles and the fox use code 3, so neither can move onto the other. Both are treated
         // as blockers by the placement checks.
-        GameMap[my, mx].SetCount(3);
+        GameMap[my, mx].SetCount((int)CircleEnum.N);
 
         foreach (SmallChicken list in this._SmallChickenList)
         {
@@ -1316,7 +1316,7 @@ public class Game : MonoBehaviour
         Eagle eag = go.GetComponent<Eagle>();
         eag.SetXY(mx, my);
         _EagleList.Add(eag);
-        GameMap[my, mx].SetCount(3);
+        GameMap[my, mx].SetCount((int)CircleEnum.N);
 
         foreach (SmallChicken list in this._SmallChickenList)
         {
@@ -1425,8 +1425,8 @@ public class Game : MonoBehaviour
     /// <returns></returns>
     bool GetEagleMovePoint2(Vector2 vec)
     {
-        // 10 is the hen's code, so this rejects spawn cells next to the hen.
-        int count = 10;
+        // P is the hen's code, so this rejects spawn cells next to the hen.
+        int count = (int)CircleEnum.P;
 
         ArrayList moveList = new ArrayList();
         if (GetCount((int)vec.x + 1, (int)vec.y) == count)
@@ -1542,7 +1542,7 @@ public class Game : MonoBehaviour
         Hinder hin = go.GetComponent<Hinder>();
         hin.SetXY(mx, my);
         _HinderList.Add(hin);
-        GameMap[my, mx].SetCount(1);
+        GameMap[my, mx].SetCount((int)CircleEnum.X);
     }
     /// <summary>
     /// Places a stone at a cell the caller has already checked. There is no occupancy check here.
@@ -1567,7 +1567,7 @@ public class Game : MonoBehaviour
         Hinder hin = go.GetComponent<Hinder>();
         hin.SetXY(mx, my);
         _HinderList.Add(hin);
-        GameMap[my, mx].SetCount(1);
+        GameMap[my, mx].SetCount((int)CircleEnum.X);
     }
 
     /// <summary>
@@ -1631,7 +1631,7 @@ public class Game : MonoBehaviour
                 int count = 0;
                 if (x == _Chicken.GetX() && y == _Chicken.GetY()) //鸡的位置为10，如果为他就是10
                 {
-                    count = 10;
+                    count = (int)CircleEnum.P;
                 }
                 for (int i = 0; i < _SmallChickenList.Count; i++) //小鸡的位置设置为-1
                 {
@@ -1647,7 +1647,7 @@ public class Game : MonoBehaviour
                 }
                 if (x == _Wo.GetX() && y == _Wo.GetY()) //小窝子的位置设置为-5
                 {
-                    count = -5;
+                    count = (int)CircleEnum.O;
                 }
                 if (_Gold != null && x == _Gold.GetX() && y == _Gold.GetY()) //金币的位置设置为-3
                 {
@@ -1655,7 +1655,7 @@ public class Game : MonoBehaviour
                 }
                 if (_Fox != null && x == _Fox.GetX() && y == _Fox.GetY()) //狐狸的位置设置为3
                 {
-                    count = 3;
+                    count = (int)CircleEnum.N;
                 }
                 for (int i = 0; i < _ClipList.Count; i++) //夹子的位置设置为-4
                 {
@@ -1671,7 +1671,7 @@ public class Game : MonoBehaviour
                     Hinder cl = _HinderList[i] as Hinder;
                     if (x == cl.GetX() && y == cl.GetY())
                     {
-                        count = 1;
+                        count = (int)CircleEnum.X;
                     }
                 }
                 for (int i = 0; i < _EagleList.Count; i++) //老鹰的位置设置为3
@@ -1679,7 +1679,7 @@ public class Game : MonoBehaviour
                     Eagle cl = _EagleList[i] as Eagle;
                     if (x == cl.GetX() && y == cl.GetY())
                     {
-                        count = 3;
+                        count = (int)CircleEnum.N;
                     }
                 }
                 GameMap[y, x].SetCount(count);
@@ -1783,7 +1783,7 @@ public class Game : MonoBehaviour
 
                 // The target cell is marked 3 right away, so units moving later this turn treat it
                 // as taken. ObjectMove then calls SetMapCount, which rebuilds it from the lists.
-                GameMap[(int)vec.y, (int)vec.x].SetCount(3); //把该点算成狐狸
+                GameMap[(int)vec.y, (int)vec.x].SetCount((int)CircleEnum.N); //把该点算成狐狸
                 this.ObjectMove(this._Fox, vec.x, vec.y, EagleMoveTime);
                 Invoke("SetChickenMove", EagleMoveTime);
             }
@@ -1867,7 +1867,7 @@ public class Game : MonoBehaviour
                         }
                     }
                     indexMax++;
-                    GameMap[(int)vec.y, (int)vec.x].SetCount(3); //老鹰去到的先赋值为3;
+                    GameMap[(int)vec.y, (int)vec.x].SetCount((int)CircleEnum.N); //老鹰去到的先赋值为3;
                     this.ObjectMove(eag, vec.x, vec.y, EagleMoveTime);
                     // SetChickenMove is scheduled once per moving eagle. Each call redoes the
                     // capture and loss checks, so the hen ends up re-enabled several times.
