@@ -762,12 +762,12 @@ public class Game : MonoBehaviour
                 // at once.
                 for (int i = 0; i < _HinderList.Count; i++)
                 {
-                    Hinder eag = _HinderList[i] as Hinder;
-                    if (eag.GetX() == clickPoint.x && eag.GetY() == clickPoint.y)
+                    Hinder hin = _HinderList[i] as Hinder;
+                    if (hin.GetX() == clickPoint.x && hin.GetY() == clickPoint.y)
                     {
                         this.gameScreen.ClearHinder();
                         _HinderList.RemoveAt(i);
-                        Destroy(eag.gameObject);
+                        Destroy(hin.gameObject);
                         clearHinder = false;
                         GameData.DJCZ++;
 
@@ -827,10 +827,10 @@ public class Game : MonoBehaviour
                     SmallChicken sm = null;
                     for (int i = 0; i < _SmallChickenList.Count; i++)
                     {
-                        SmallChicken eag = _SmallChickenList[i] as SmallChicken;
-                        if (eag.GetX() == (int)clickPoint.x && eag.GetY() == (int)clickPoint.y)
+                        SmallChicken chick = _SmallChickenList[i] as SmallChicken;
+                        if (chick.GetX() == (int)clickPoint.x && chick.GetY() == (int)clickPoint.y)
                         {
-                            sm = eag;
+                            sm = chick;
                             break;
                         }
                     }
@@ -952,11 +952,11 @@ public class Game : MonoBehaviour
                         // Stepping on a trap ends the game after the move animation. The trap
                         // object is destroyed, but it stays in _ClipList.
                         Invoke("ChickenDie", ChickenMoveTime);
-                        foreach (Clip list in _ClipList) //遍历所有的夹子
+                        foreach (Clip cl in _ClipList) //遍历所有的夹子
                         {
-                            if (list.GetX() == (int)clickPoint.x && list.GetY() == (int)clickPoint.y)
+                            if (cl.GetX() == (int)clickPoint.x && cl.GetY() == (int)clickPoint.y)
                             {
-                                Destroy(list.gameObject);
+                                Destroy(cl.gameObject);
                             }
                         }
                     }
@@ -973,8 +973,8 @@ public class Game : MonoBehaviour
                         // is only settled once all chicks have been picked up.
                         for (int i = 0; i < _SmallChickenList.Count; i++)
                         {
-                            SmallChicken eag = _SmallChickenList[i] as SmallChicken;
-                            if (!eag.IsFollow)
+                            SmallChicken sm = _SmallChickenList[i] as SmallChicken;
+                            if (!sm.IsFollow)
                             {
                                 Debug.Log("还有没有救的小鸡");
                                 if (_Chicken.ChickenMoveCount <= 0)
@@ -1265,9 +1265,9 @@ public class Game : MonoBehaviour
     void CreateFox()
     {
         m_Coming.enabled = false;
-        Vector2 clickPoint = GetEagelPoint();
-        int mx = (int)clickPoint.x;
-        int my = (int)clickPoint.y;
+        Vector2 point = GetEagelPoint();
+        int mx = (int)point.x;
+        int my = (int)point.y;
         float cw = circleWidth / 2;
         if (my % 2 == 1)
         {
@@ -1285,11 +1285,11 @@ public class Game : MonoBehaviour
         // as blockers by the placement checks.
         GameMap[my, mx].SetCount((int)CircleEnum.N);
 
-        foreach (SmallChicken list in this._SmallChickenList)
+        foreach (SmallChicken sm in this._SmallChickenList)
         {
-            if (!list.IsFollow)
+            if (!sm.IsFollow)
             {
-                SmallChickenMove(list);
+                SmallChickenMove(sm);
             }
         }
     }
@@ -1299,9 +1299,9 @@ public class Game : MonoBehaviour
     void CreateEagle()
     {
         m_Coming.enabled = false;
-        Vector2 clickPoint = GetEagelPoint();
-        int mx = (int)clickPoint.x;
-        int my = (int)clickPoint.y;
+        Vector2 point = GetEagelPoint();
+        int mx = (int)point.x;
+        int my = (int)point.y;
         float cw = circleWidth / 2;
         if (my % 2 == 1)
         {
@@ -1318,11 +1318,11 @@ public class Game : MonoBehaviour
         _EagleList.Add(eag);
         GameMap[my, mx].SetCount((int)CircleEnum.N);
 
-        foreach (SmallChicken list in this._SmallChickenList)
+        foreach (SmallChicken sm in this._SmallChickenList)
         {
-            if (!list.IsFollow)
+            if (!sm.IsFollow)
             {
-                SmallChickenMove(list);
+                SmallChickenMove(sm);
             }
         }
     }
@@ -1334,13 +1334,13 @@ public class Game : MonoBehaviour
     /// </summary>
     Vector2 GetEagelPoint()
     {
-        Vector2 clickPoint;
-        clickPoint = GetTestPoint(); // 获取点击的方位
-        while (!TestPoint(clickPoint))
+        Vector2 point;
+        point = GetTestPoint(); // 获取点击的方位
+        while (!TestPoint(point))
         {
-            clickPoint = GetTestPoint();
+            point = GetTestPoint();
         }
-        return clickPoint;
+        return point;
     }
 
     /// <summary>
@@ -1479,8 +1479,8 @@ public class Game : MonoBehaviour
     /// </summary>
     Vector2 GetTestPoint()
     {
-        Vector2 clickPoint;
-        clickPoint = new Vector2();
+        Vector2 point;
+        point = new Vector2();
         int vx = -1;
         int vy = -1;
         float rd = UnityEngine.Random.value;
@@ -1509,9 +1509,9 @@ public class Game : MonoBehaviour
         {
             vx = UnityEngine.Random.Range(0, maxW);
         }
-        clickPoint.x = vx;
-        clickPoint.y = vy;
-        return clickPoint;
+        point.x = vx;
+        point.y = vy;
+        return point;
     }
 
     /// <summary>
@@ -1668,16 +1668,16 @@ public class Game : MonoBehaviour
 
                 for (int i = 0; i < _HinderList.Count; i++) //石头的位置设置为1
                 {
-                    Hinder cl = _HinderList[i] as Hinder;
-                    if (x == cl.GetX() && y == cl.GetY())
+                    Hinder hin = _HinderList[i] as Hinder;
+                    if (x == hin.GetX() && y == hin.GetY())
                     {
                         count = (int)CircleEnum.X;
                     }
                 }
                 for (int i = 0; i < _EagleList.Count; i++) //老鹰的位置设置为3
                 {
-                    Eagle cl = _EagleList[i] as Eagle;
-                    if (x == cl.GetX() && y == cl.GetY())
+                    Eagle eag = _EagleList[i] as Eagle;
+                    if (x == eag.GetX() && y == eag.GetY())
                     {
                         count = (int)CircleEnum.N;
                     }
@@ -1768,14 +1768,14 @@ public class Game : MonoBehaviour
                 if (GameMap[(int)vec.y, (int)vec.x].GetCount() == -4) //吃到陷阱
                 {
                     //不再保留这个夹子
-                    foreach (Clip list in _ClipList)
+                    foreach (Clip cl in _ClipList)
                     {
-                        if (list.GetX() == vec.x && list.GetY() == vec.y)
+                        if (cl.GetX() == vec.x && cl.GetY() == vec.y)
                         {
                             //直接删除
                             _Fox.Remove(0.2f, false);
-                            _ClipList.Remove(list);
-                            Destroy(list.gameObject, 0.2f);
+                            _ClipList.Remove(cl);
+                            Destroy(cl.gameObject, 0.2f);
                             break;
                         }
                     }
@@ -1853,14 +1853,14 @@ public class Game : MonoBehaviour
                     // decremented. It still finishes its animated move this turn.
                     if (GameMap[(int)vec.y, (int)vec.x].GetCount() == -4) //吃到陷阱，移除数组里的这个老鹰
                     {
-                        foreach (Clip list in _ClipList)
+                        foreach (Clip cl in _ClipList)
                         {
-                            if (vec.x == list.GetX() && vec.y == list.GetY())
+                            if (vec.x == cl.GetX() && vec.y == cl.GetY())
                             {
                                 _EagleList.Remove(eag);
                                 eag.Remove(0.2f);
-                                _ClipList.Remove(list);
-                                Destroy(list.gameObject, 0);
+                                _ClipList.Remove(cl);
+                                Destroy(cl.gameObject, 0);
                                 i--;
                                 break;
                             }
@@ -1890,20 +1890,20 @@ public class Game : MonoBehaviour
         // IsFast is forced true while the hen's moves are counted, so following chicks (code 2)
         // count as reachable. The real value is restored afterwards.
         IsFast = true; //先装作被加速，因为鸡的移动计算会受玩家道具加速的影响
-        string num = string.Empty;
+        string codes = string.Empty;
         for (int i = 0; i < GetChickenMovePoint(_Chicken).Count; i++) //获取鸡可移动的点
         {
             Vector2 vec = (Vector2)GetChickenMovePoint(_Chicken)[i];
-            num += string.Empty + GameMap[(int)vec.y, (int)vec.x].GetCount();
+            codes += string.Empty + GameMap[(int)vec.y, (int)vec.x].GetCount();
         }
 
         bool isCan = true;  
         // The neighbour codes are joined into one string and checked with substring tests. Because
         // "-1" and "-5" already contain "1", a neighbour with a loose chick or the nest counts as
         // having a "1" as well.
-        if (num.IndexOf("0") == -1 && num.IndexOf("-1") == -1 && num.IndexOf("-5") == -1)
+        if (codes.IndexOf("0") == -1 && codes.IndexOf("-1") == -1 && codes.IndexOf("-5") == -1)
         {
-            if (num.IndexOf("1") != -1)
+            if (codes.IndexOf("1") != -1)
             {
                 if (_IsFast)
                 {
