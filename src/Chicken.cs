@@ -50,7 +50,7 @@ public class Chicken : BaseObject
         SmallChickenList.Insert(0, sm);
     }
 
-    public void KillSmalChicken(SmallChicken sm)
+    public void KillSmallChicken(SmallChicken sm)
     {
         SmallChickenList.Remove(sm);
     }

@@ -134,7 +134,7 @@ public class Fox : BaseObject {
     /// <summary>
     /// 更新路径
     /// </summary>
-    public void UpDataPath() {
+    public void UpdatePath() {
         // Four sweeps from the four corners let distances spread in every direction; one sweep
         // would only carry values from cells already visited in that order.
         ResetPath();

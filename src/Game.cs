@@ -62,7 +62,7 @@ public class Game : MonoBehaviour
     /// <summary>
     /// 是否有狐狸的回合；
     /// </summary>
-    private int IsFoxRound = 2;
+    private int FoxRound = 2;
 
 
     /// <summary>
@@ -347,7 +347,7 @@ public class Game : MonoBehaviour
             GameData.Level = PlayerPrefs.GetInt("Level");
         }
         this.gameScreen = this.m_GameScreen.GetComponent<GameScreen>();
-        // IsShowFox must run before ResetGame, so that IsFox and IsFoxRound are decided before the
+        // IsShowFox must run before ResetGame, so that IsFox and FoxRound are decided before the
         // first turn can reach the fox round.
         IsShowFox();
         IsFast = false;
@@ -859,8 +859,8 @@ public class Game : MonoBehaviour
                                 round++;
                                 bool isNextStep = true;
                                 // The fox spawns only once, when round equals the pre-rolled
-                                // IsFoxRound.
-                                if (IsFox && round == IsFoxRound)
+                                // FoxRound.
+                                if (IsFox && round == FoxRound)
                                 {
                                     CreateFox();
                                     isNextStep = false;
@@ -1012,7 +1012,7 @@ public class Game : MonoBehaviour
                             _Chicken.ChickenMoveCount = _Chicken.MoveCount;
                             round++;
                             bool isNextStep = true;
-                            if (IsFox && round == IsFoxRound)
+                            if (IsFox && round == FoxRound)
                             {
                                 CreateFox();
                                 isNextStep = false;
@@ -1265,7 +1265,7 @@ public class Game : MonoBehaviour
     void CreateFox()
     {
         m_Coming.enabled = false;
-        Vector2 point = GetEagelPoint();
+        Vector2 point = GetEaglePoint();
         int mx = (int)point.x;
         int my = (int)point.y;
         float cw = circleWidth / 2;
@@ -1299,7 +1299,7 @@ public class Game : MonoBehaviour
     void CreateEagle()
     {
         m_Coming.enabled = false;
-        Vector2 point = GetEagelPoint();
+        Vector2 point = GetEaglePoint();
         int mx = (int)point.x;
         int my = (int)point.y;
         float cw = circleWidth / 2;
@@ -1332,7 +1332,7 @@ public class Game : MonoBehaviour
     /// Keeps drawing random edge cells until one passes TestPoint. This loop never ends if no edge
     /// cell qualifies.
     /// </summary>
-    Vector2 GetEagelPoint()
+    Vector2 GetEaglePoint()
     {
         Vector2 point;
         point = GetTestPoint(); // 获取点击的方位
@@ -1698,7 +1698,7 @@ public class Game : MonoBehaviour
         for (int i = 0; i < _SmallChickenList.Count; i++) //统一更新每只小鸡的路线
         {
             SmallChicken sm = _SmallChickenList[i] as SmallChicken;
-            sm.UpDataPath();
+            sm.UpdatePath();
         }
         int holdCount = _Fox.GetHoldCount();
         // A stunned fox uses one turn of its stun and hands control back. FoxMoveCount is written
@@ -1754,7 +1754,7 @@ public class Game : MonoBehaviour
                 }
                 else
                 {
-                    _Fox.UpDataPath();
+                    _Fox.UpdatePath();
                     vec = _Fox.GetMoveVector2(_Fox.GetX(), _Fox.GetY(), GameMap);
                     if (vec.x == -1 || vec.y == -1) //死路
                     {
@@ -1800,7 +1800,7 @@ public class Game : MonoBehaviour
         for (int i = 0; i < _SmallChickenList.Count; i++) //统一更新每只小鸡的路线
         {
             SmallChicken sm = _SmallChickenList[i] as SmallChicken;
-            sm.UpDataPath();
+            sm.UpdatePath();
         }
         int indexMax = 0;
         for (int i = 0; i < _EagleList.Count; i++) //老鹰移动
@@ -1978,7 +1978,7 @@ public class Game : MonoBehaviour
                     }
                     if (sm.IsFollow)
                     {
-                        _Chicken.KillSmalChicken(sm); //计算看还能不能继续下去
+                        _Chicken.KillSmallChicken(sm); //计算看还能不能继续下去
                     }
 
                     // The chick is removed from the list during the forward loop, so the next
@@ -1998,7 +1998,7 @@ public class Game : MonoBehaviour
                 {
                     if (sm.IsFollow)
                     {
-                        _Chicken.KillSmalChicken(sm);
+                        _Chicken.KillSmallChicken(sm);
                     }
                     _SmallChickenList.Remove(sm);
                     IsFoxEat = true;
@@ -2377,7 +2377,7 @@ public class Game : MonoBehaviour
             if (value <= rd)
             {
                 this.IsFox = true;
-                this.IsFoxRound = UnityEngine.Random.Range(2, 10);
+                this.FoxRound = UnityEngine.Random.Range(2, 10);
             }
         }
     }

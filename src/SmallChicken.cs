@@ -108,7 +108,7 @@ public class SmallChicken : BaseObject
     /// quadrants outward from it. Each cell takes the smallest neighbour value plus one, so a cell
     /// reached before its neighbours are set sees the reset value 50 and gets 51.
     /// </summary>
-    public void UpDataPath()
+    public void UpdatePath()
     {
         ResetPath();
         int landX = GetX();

@@ -48,7 +48,7 @@ public class RuleTests
         Fox fox = Piece<Fox>();
         fox.StunEffectPrefab = new GameObject("stun");
         Engine.Frame(0.02f);
-        fox.UpDataPath();
+        fox.UpdatePath();
         Assert.Equal((0, 0, 1, 3, 4), (fox.GamePath[0, 4], fox.GamePath[8, 2], fox.GamePath[1, 4], fox.GamePath[3, 3], fox.GamePath[4, 4]));
 
         Circle[,] map = Board();
@@ -68,7 +68,7 @@ public class RuleTests
         SmallChicken chick = Piece<SmallChicken>();
         Engine.Frame(0.02f);
         chick.SetXY(1, 1);
-        chick.UpDataPath();
+        chick.UpdatePath();
         Assert.Equal((0, 1, 1, 7, 11), (chick.GamePath[1, 1], chick.GamePath[2, 1], chick.GamePath[0, 2], chick.GamePath[0, 8], chick.GamePath[8, 8]));
 
         Circle[,] map = Board();
