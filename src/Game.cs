@@ -1427,8 +1427,6 @@ public class Game : MonoBehaviour
     {
         // P is the hen's code, so this rejects spawn cells next to the hen.
         int count = (int)CircleEnum.P;
-
-        ArrayList moveList = new ArrayList();
         if (GetCount((int)vec.x + 1, (int)vec.y) == count)
         {
             return false;
@@ -1894,7 +1892,7 @@ public class Game : MonoBehaviour
         for (int i = 0; i < GetChickenMovePoint(_Chicken).Count; i++) //获取鸡可移动的点
         {
             Vector2 vec = (Vector2)GetChickenMovePoint(_Chicken)[i];
-            codes += string.Empty + GameMap[(int)vec.y, (int)vec.x].GetCount();
+            codes += GameMap[(int)vec.y, (int)vec.x].GetCount();
         }
 
         bool isCan = true;  
@@ -1927,19 +1925,6 @@ public class Game : MonoBehaviour
         }
 
         IsFast = _IsFast; //算完可移动的点以后恢复原来的值
-
-        // The strings built here are never used afterwards.
-        for (int x = 0; x < maxW; x++)
-        {
-            string son = string.Empty;
-            string son2 = string.Empty;
-            for (int y = 0; y < maxH; y++)
-            {
-
-                son += "    " + GameMap[x, y];
-                son2 += "    " + GameMap[x, y].GetCount();
-            }
-        }
 
         ShowChickenMovePoint(true);
         for (int i = 0; i < _EagleList.Count; i++)
@@ -2224,7 +2209,6 @@ public class Game : MonoBehaviour
         {
             count = 2;
         }
-        ArrayList moveList = new ArrayList();
         if (GetCount(_Chicken.GetX() + 1, _Chicken.GetY()) < count)
         {
             GameMap[_Chicken.GetY(), _Chicken.GetX() + 1].SetColor(move);

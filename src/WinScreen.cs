@@ -26,7 +26,7 @@ public class WinScreen : MonoBehaviour
     /// </summary>
     public void SetHelpNum(int hc, int c)
     {
-        m_HelpNum.SetText(string.Empty + hc + "/" + c);
+        m_HelpNum.SetText(hc + "/" + c);
         m_GlodNum.SetText("X" + (hc - c));
     }
     /// <summary>
