@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>One test a job, through the example's scene. Seed 1 opens this board (H on N):
+/// <summary>One test for each thing the player can do, through the example's scene. Seed 1 opens
+/// this board (H on N):
 /// <code>
 /// 8   c . # # . . . c HN
 /// 7  c c c . . . . c *
@@ -15,7 +16,7 @@ using static Play;
 /// 1  . . . c . . . . .
 /// 0   . . . . . . . . .
 /// </code></summary>
-public class JobTests
+public class PlayerActionTests
 {
     static bool Up(GameObject panel) => panel.activeSelf;
 
